@@ -20,7 +20,7 @@ namespace SimpleServerMonitor.Monitors
         /// <param name="server">The server to monitor.</param>
         /// <param name="settings">The settings used when interacting with the service.</param>
         /// <param name="enabled">Specifies whether the monitor is enabled.</param>
-        public PopMonitor(IServer server, MailClientSettings settings, bool enabled) : base(server, settings.Interval, MonitorType.Pop3, enabled)
+        public PopMonitor(IServer server, MailClientSettings settings, bool enabled) : base(server, settings.Interval, MonitorType.Pop, enabled)
         {
             this.settings = settings;
         }

@@ -163,6 +163,8 @@ namespace SimpleServerMonitor.Monitors
                     return HttpMethod.Get;
                 case "post":
                     return HttpMethod.Post;
+                case "put":
+                    return HttpMethod.Put;
                 default:
                     return HttpMethod.Head;
             }

@@ -167,9 +167,9 @@ namespace SimpleServerMonitor.Reporters
             // build-and-send step runs under one lock.
             lock (lockObject)
             {
-                // A Success message means the service has recovered. Any other message type uses
+                // A Recovery message means the service has recovered. Any other message type uses
                 // the failure templates.
-                if (e.MessageType == MonitorMessageType.Success)
+                if (e.MessageType == MonitorMessageType.Recovery)
                 {
                     mailServer.Subject = ParseString(recoverySubject, e);
                 }
@@ -177,7 +177,7 @@ namespace SimpleServerMonitor.Reporters
                 {
                     mailServer.Subject = ParseString(failureSubject, e);
                 }
-                if (e.MessageType == MonitorMessageType.Success)
+                if (e.MessageType == MonitorMessageType.Recovery)
                 {
                     mailServer.MessageText = ParseString(recoveryBody, e);
                 }

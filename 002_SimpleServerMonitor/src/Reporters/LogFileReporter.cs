@@ -3,7 +3,6 @@ using System.IO;
 
 using SimpleServerMonitor;
 using SimpleServerMonitor.Monitors;
-using SimpleServerMonitor.Common;
 
 namespace SimpleServerMonitor.Reporters
 {
@@ -104,9 +103,9 @@ namespace SimpleServerMonitor.Reporters
             lock (this.lockObject)
             {
 
-                // Online and Offline events log the Response, while all other types log the
+                // Success and Recovery events log the Response, while all other types log the
                 // Message.
-                if (e.MessageType == MonitorMessageType.Offline || e.MessageType == MonitorMessageType.Online)
+                if (e.MessageType == MonitorMessageType.Success || e.MessageType == MonitorMessageType.Recovery)
                 {
                     logentry = e.Hostname + "," + e.FriendlyName + "," + e.Location + "," + e.DisplayText + "," + DateTime.Now.ToString("g") + "," + e.MessageType.ToString("g") + "," + e.Response;
                 }

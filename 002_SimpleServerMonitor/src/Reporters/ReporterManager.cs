@@ -1,4 +1,4 @@
-using System.IO;
+using SimpleServerMonitor.Monitors;
 
 namespace SimpleServerMonitor.Reporters
 {
@@ -39,6 +39,74 @@ namespace SimpleServerMonitor.Reporters
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Creates the e-mail, log file and event log reporters from the monitoring settings.
+		/// </summary>
+		public void RegisterReporters()
+		{
+			IMonitoringSettings settings = MonitoringSettings.Instance;
+			lock (this)
+			{
+				UnregisterReporters();
+				IEmailSettings email = settings.Email;
+				emailReporter = new EmailReporter(email.Hostname, email.Port, email.EmailTo, email.EmailFrom,
+					email.Authenticate, email.Username, email.Password, email.Secure, email.FailureSubject,
+					email.RecoverySubject, email.FailureBody, email.RecoveryBody);
+				emailReporter.ReporterEnabled = email.Enabled;
+				logReporter = new LogFileReporter(settings.LogFile.Directory, settings.LogFile.Enabled);
+				eventLogReporter = new EventLogReporter(settings.EventLog.Enabled);
+			}
+		}
+
+		/// <summary>
+		/// Disposes the reporters.
+		/// </summary>
+		public void UnregisterReporters()
+		{
+			lock (this)
+			{
+				foreach (IReporter reporter in new[] { emailReporter, logReporter, eventLogReporter })
+				{
+					if (reporter != null)
+					{
+						reporter.Dispose();
+					}
+				}
+				emailReporter = logReporter = eventLogReporter = null;
+			}
+		}
+
+		/// <summary>
+		/// Passes a monitor event on: every event to the log file, failures and recoveries to
+		/// e-mail and the event log.
+		/// </summary>
+		internal void Report(MonitorEventArgs e)
+		{
+			IReporter log, email, eventLog;
+			lock (this)
+			{
+				log = logReporter;
+				email = emailReporter;
+				eventLog = eventLogReporter;
+			}
+			if (log != null)
+			{
+				log.Report(e);
+			}
+			if (e.MessageType != MonitorMessageType.Failure && e.MessageType != MonitorMessageType.Recovery)
+			{
+				return;
+			}
+			if (email != null)
+			{
+				email.Report(e);
+			}
+			if (eventLog != null)
+			{
+				eventLog.Report(e);
+			}
+		}
 
 		private void ErrorNotifier_Error(object sender, SimpleServerMonitor.ErrorEventArgs e)
 		{
