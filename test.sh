@@ -2,7 +2,9 @@
 # Builds everything and runs all tests under Mono.
 set -euo pipefail
 cd "$(dirname "$0")"
-export MONO_IOMAP=all
-dotnet build tests/SimpleServerMonitor.Tests.csproj -nologo -v q
+export MONO_IOMAP=all MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$(mktemp -d)}"
+for project in tests/SimpleServerMonitor.Tests.csproj stubs/ErrorReceiver/ErrorReceiver.csproj; do
+  dotnet build "$project" -nologo -v q
+done
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48)/xunit.console.exe
 xvfb-run -a mono "$runner" tests/bin/Debug/net48/SimpleServerMonitor.Tests.dll -noappdomain -parallel none "$@"

@@ -122,7 +122,7 @@ namespace SimpleServerMonitor.Service
 				properties["portName"] = "ssm";
 				var serverProv = new BinaryServerFormatterSinkProvider();
 				serverProv.TypeFilterLevel = TypeFilterLevel.Full;
-				var channel = new IpcServerChannel(properties, serverProv, security);
+				var channel = new IpcServerChannel(properties, serverProv);
 				ChannelServices.RegisterChannel(channel, false);
 				RemotingServices.Marshal(ServerManager.Instance, "servermanager.rem");
 				RemotingServices.Marshal(MonitoringSettings.Instance, "monitoringsettings.rem");

@@ -261,7 +261,9 @@ namespace SimpleServerMonitor.Monitors
 				lock (servers)
 				{
 					// The pool is stopped and reporters unregistered before disposing servers, so
-					// no check runs against a disposed server while the list is replaced.
+					// no check runs against a disposed server while the list is replaced. It is
+					// restarted only if it ran, so a stopped engine stays stopped.
+					bool monitoring = MonitorPool.IsRunning;
 					MonitorPool.Stop();
 					ReporterManager.Instance.UnregisterReporters();
 					foreach (Server s in servers.Values)
@@ -272,7 +274,7 @@ namespace SimpleServerMonitor.Monitors
 					MonitorEvents.Instance.ClearEvents();
 					// Restarted only after the old servers are cleared, then each loaded monitor
 					// is queued, so the pool starts from an empty set.
-					MonitorPool.Start();
+					if (monitoring) MonitorPool.Start();
 					ReporterManager.Instance.RegisterReporters();
 					foreach (IServer s in serverList)
 					{
@@ -329,6 +331,7 @@ namespace SimpleServerMonitor.Monitors
 		{
 			lock (servers)
 			{
+				bool monitoring = MonitorPool.IsRunning;
 				MonitorPool.Stop();
 				foreach (Server s in servers.Values)
 				{
@@ -336,7 +339,7 @@ namespace SimpleServerMonitor.Monitors
 				}
 				servers.Clear();
 				MonitorEvents.Instance.ClearEvents();
-				MonitorPool.Start();
+				if (monitoring) MonitorPool.Start();
 			}
 			// Reporters are unregistered and re-registered around the settings reset, outside the
 			// servers lock.
