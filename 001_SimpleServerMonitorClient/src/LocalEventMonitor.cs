@@ -112,13 +112,13 @@ namespace SimpleServerMonitor.Client
                         // notifying anyone.
                         switch (e.MessageType)
                         {
-                            case MonitorMessageType.Active:
+                            case MonitorMessageType.Activate:
                                 // Handlers run on this background thread, so subscribers that
                                 // touch controls must marshal to their own thread.
                                 ReportActivate(e);
                                 break;
 
-                            case MonitorMessageType.Inactive:
+                            case MonitorMessageType.Deactivate:
                                 ReportDeactivate(e);
                                 break;
 

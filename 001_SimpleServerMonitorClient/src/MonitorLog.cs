@@ -278,7 +278,7 @@ namespace SimpleServerMonitor.Client {
 			this.message = message;
 			// For Success and Warning the message is taken to be a timing value, so "ms." is
 			// appended. For example, "42" becomes "42ms.".
-			if (type == MonitorMessageType.Success || type == MonitorMessageType.Warning) {
+			if (type == MonitorMessageType.Success || type == MonitorMessageType.Recovery) {
 				this.message += "ms.";
 			}
 		}

@@ -178,11 +178,11 @@ namespace SimpleServerMonitor.Client
                             this.BackColor = Color.White;
                             break;
 
-                        case MonitorMessageType.Active:
+                        case MonitorMessageType.Activate:
                             this.BackColor = Color.White;
                             break;
 
-                        case MonitorMessageType.Inactive:
+                        case MonitorMessageType.Deactivate:
                             this.BackColor = Color.LightGray;
                             break;
                     }

@@ -173,7 +173,7 @@ namespace SimpleServerMonitor.Client.Dialogs.Monitors
         {
             // A non-number, or anything outside 10 to 300000, cancels the event and keeps focus in
             // the editor; the range matches the message in timeout_InvalidValue.
-            if (!Int32.TryParse(input: timeout.Text, result: out Int32 value) || value < 10 || value > 300000)
+            if (!Int32.TryParse(s: timeout.Text, result: out Int32 value) || value < 10 || value > 300000)
             {
                 e.Cancel = true;
             }
@@ -198,7 +198,7 @@ namespace SimpleServerMonitor.Client.Dialogs.Monitors
         {
             // Accepts 1 to 1440 minutes, that is at most one check per day; this also keeps the
             // value within the short that SetValues parses it into.
-            if (!Int32.TryParse(input: interval.Text, result: out Int32 value) || value < 1 || value > 1440)
+            if (!Int32.TryParse(s: interval.Text, result: out Int32 value) || value < 1 || value > 1440)
             {
                 e.Cancel = true;
             }
@@ -222,7 +222,7 @@ namespace SimpleServerMonitor.Client.Dialogs.Monitors
         private void port_Validating(object sender, CancelEventArgs e)
         {
             // Accepts 1 to 65535, the range of a TCP port; 0 and empty text are refused.
-            if (!Int32.TryParse(input: port.Text, result: out Int32 value) || value < 1 || value > 65535)
+            if (!Int32.TryParse(s: port.Text, result: out Int32 value) || value < 1 || value > 65535)
             {
                 e.Cancel = true;
             }

@@ -1,0 +1,135 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using SimpleServerMonitor.Client;
+using SimpleServerMonitor.Client.Dialogs;
+using SimpleServerMonitor.Client.Dialogs.Monitors;
+using SimpleServerMonitor.Monitors;
+using SimpleServerMonitor.Reporters;
+using Xunit;
+
+namespace SimpleServerMonitor.Tests
+{
+	public class ClientTests
+	{
+		static ClientTests()
+		{
+			Program.manager = ServerManager.Instance;
+			Program.settings = MonitoringSettings.Instance;
+			Program.eventMonitor = new LocalEventMonitor();
+		}
+
+		internal static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+		}
+
+		private static void Click(Form form, string button)
+		{
+			Field<Button>(form, button).PerformClick();
+			Application.DoEvents();
+		}
+
+		private static MonitorEventArgs Event(int monitor, MonitorMessageType type, string message, long response)
+		{
+			return new MonitorEventArgs(0, monitor, "web.test", "Web", "lab", 80, "HTTP", "Http", message, response, type);
+		}
+
+		[Fact]
+		public void MonitorDialogRefusesABadIntervalAndKeepsAGoodOne()
+		{
+			var settings = new PingSettings(15, 3000, 1, 64);
+			using (var dialog = new PingDialog(new Server("host.test", "", "", "", true, false, ""), settings, true, new HelpProvider()))
+			{
+				dialog.Show();
+				TextEdit interval = Field<TextEdit>(dialog, "interval");
+				interval.Text = "0";
+				Click(dialog, "okButton");
+				Assert.Equal("The interval must be between 1 and 1440 minutes.", interval.ErrorText);
+				Assert.Equal(15, settings.Interval);
+				Assert.True(dialog.Visible);
+
+				interval.Text = "5";
+				Field<CheckEdit>(dialog, "monitorEnabled").Checked = false;
+				Click(dialog, "okButton");
+				Assert.Equal("", interval.ErrorText);
+				Assert.Equal(5, settings.Interval);
+				Assert.Equal(DialogResult.OK, dialog.DialogResult);
+				Assert.False(dialog.MonitorEnabled);
+			}
+		}
+
+		[Fact]
+		public void AlertSettingsRefuseEmailWithoutServerAndSaveGoodValues()
+		{
+			MonitoringSettings.Instance.Email.Hostname = "";
+			using (var dialog = new AlertSettingsDialog(MonitoringSettings.Instance, new HelpProvider()))
+			{
+				dialog.Show();
+				Field<CheckEdit>(dialog, "enableEmailAlert").Checked = true;
+				Field<TextEdit>(dialog, "emailTo").Text = "ops@test";
+				Field<TextEdit>(dialog, "emailFrom").Text = "ssm@test";
+				Field<TextEdit>(dialog, "smtpPort").Text = "2525";
+				Field<TextEdit>(dialog, "timeout").Text = "45";
+				Click(dialog, "okButton");
+				Assert.Equal("The hostname or IP address of the SMTP server is required.", Field<TextEdit>(dialog, "smtpServer").ErrorText);
+				Assert.False(((IReporterSettings)MonitoringSettings.Instance.Email).Enabled);
+
+				Field<TextEdit>(dialog, "smtpServer").Text = "mail.test";
+				Click(dialog, "okButton");
+				Assert.Equal(DialogResult.OK, dialog.DialogResult);
+			}
+			IEmailSettings email = MonitoringSettings.Instance.Email;
+			Assert.Equal(new object[] { "mail.test", 2525, "ops@test", "ssm@test", true },
+				new object[] { email.Hostname, email.Port, email.EmailTo, email.EmailFrom, ((IReporterSettings)email).Enabled });
+			Assert.Equal(45, Client.Properties.Settings.Default.PopUp_Timeout);
+			((IReporterSettings)email).Enabled = false;
+		}
+
+		[Fact]
+		public void LogGridShowsAFailureAsARedRow()
+		{
+			using (var form = new Form())
+			{
+				var log = new MonitorLog();
+				form.Controls.Add(log);
+				form.Show();
+				log.Report(Event(0, MonitorMessageType.Success, "Response time: 12", 12));
+				log.Report(Event(0, MonitorMessageType.Failure, "refused", 0));
+				Application.DoEvents();
+				DataGridView grid = Field<DevExpress.XtraGrid.GridControl>(log, "logGrid");
+				Assert.Equal(2, grid.Rows.Count);
+				Assert.Equal("Response time: 12ms.", grid.Rows[0].Cells[4].Value);
+				Assert.NotEqual(Color.Red, grid.Rows[0].DefaultCellStyle.BackColor);
+				Assert.Equal("Failure", grid.Rows[1].Cells[0].Value);
+				Assert.Equal(Color.Red, grid.Rows[1].DefaultCellStyle.BackColor);
+			}
+		}
+
+		[Fact]
+		public void ChartTakesSuccessEventsAsPointsAndTurnsRedOnFailure()
+		{
+			IServer server = ServerManager.Instance.CreateServer(new ServerSettings("web.test", "", "", "Web", false, ""), false);
+			try
+			{
+				IMonitor monitor = ServerManager.Instance.CreateMonitor(server.Id, new PingSettings(1, 1000, 0, 32), false);
+				var large = new LargeMonitorChart(monitor);
+				using (var chart = new SmallMonitorChart(monitor, large))
+				{
+					chart.Report(Event(monitor.Id, MonitorMessageType.Success, "", 12));
+					chart.Report(Event(monitor.Id, MonitorMessageType.Success, "", 30));
+					chart.Report(Event(monitor.Id, MonitorMessageType.Failure, "refused", 0));
+					Assert.Equal(new[] { 12.0, 30.0 }, System.Linq.Enumerable.Select(chart.Series[0].Points, p => p.Value));
+					Assert.Equal(Color.Red, chart.BackColor);
+					Assert.Equal("Web", chart.Titles[0].Text);
+				}
+			}
+			finally
+			{
+				ServerManager.Instance.RemoveServer(server.Id);
+			}
+		}
+	}
+}
