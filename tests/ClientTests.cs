@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.Linq;
+using System.Runtime.Remoting;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -128,6 +130,35 @@ namespace SimpleServerMonitor.Tests
 			}
 			finally
 			{
+				ServerManager.Instance.RemoveServer(server.Id);
+			}
+		}
+	
+		[Fact]
+		public void MainWindowShowsTheServersOfTheEngineServedOverIpc()
+		{
+			IServerManager remote = ServiceTests.Remote<IServerManager>("servermanager.rem", "ssm-test");
+			if (RemotingServices.GetObjectUri(ServerManager.Instance) == null)
+			{
+				RemotingServices.Marshal(ServerManager.Instance, "servermanager.rem");
+			}
+			IServer server = remote.CreateServer(new ServerSettings("127.0.0.1", "lab", "", "Remote Box", false, ""), true);
+			remote.CreateMonitor(server.Id, new PingSettings(1, 1000, 0, 32), false);
+			Program.manager = remote;
+			try
+			{
+				using (var main = new MainForm())
+				{
+					main.Show();
+					TreeView tree = Field<TreeView>(main, "tree");
+					TreeNode node = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Remote Box");
+					Assert.Equal("Ping", node.Nodes.Cast<TreeNode>().Single().Text);
+					Assert.Contains(Field<FlowLayoutPanel>(main, "charts").Controls.OfType<SmallMonitorChart>(), c => c.Titles[0].Text == "Remote Box");
+				}
+			}
+			finally
+			{
+				Program.manager = ServerManager.Instance;
 				ServerManager.Instance.RemoveServer(server.Id);
 			}
 		}

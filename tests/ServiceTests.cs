@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Threading;
 using Microsoft.Win32;
@@ -17,14 +18,16 @@ namespace SimpleServerMonitor.Tests
 		private static bool channel;
 
 		/// <summary>Gets a remoted object of the service, as the client does.</summary>
-		internal static T Remote<T>(string name)
+		internal static T Remote<T>(string name, string port = "ssm")
 		{
 			if (!channel)
 			{
-				ChannelServices.RegisterChannel(new IpcClientChannel(), false);
+				// Mono names client and server IPC channels alike, so one channel does both.
+				var serverProvider = new BinaryServerFormatterSinkProvider { TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full };
+				ChannelServices.RegisterChannel(new IpcChannel(new System.Collections.Hashtable { { "portName", "ssm-test" } }, null, serverProvider), false);
 				channel = true;
 			}
-			return (T)Activator.GetObject(typeof(T), "ipc://ssm/" + name);
+			return (T)Activator.GetObject(typeof(T), "ipc://" + port + "/" + name);
 		}
 
 		/// <summary>Writes the service's values, as an earlier run would have left them.</summary>
