@@ -113,6 +113,28 @@ namespace SimpleServerMonitor.Tests
 		}
 	}
 
+	public class ReporterManagerTests
+	{
+		[Fact]
+		public void ReRegisteredReportersOpenOneLogFile()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "ssm-log-" + Guid.NewGuid().ToString("N"));
+			ReporterManager.Instance.RegisterReporters();
+			ReporterManager.Instance.RegisterReporters();
+			try
+			{
+				MonitoringSettings.Instance.LogFile.Directory = dir;
+				MonitoringSettings.Instance.LogFile.Enabled = true;
+				Assert.Single(Directory.GetFiles(dir, "*.csv"));
+			}
+			finally
+			{
+				MonitoringSettings.Instance.LogFile.Enabled = false;
+				ReporterManager.Instance.UnregisterReporters();
+			}
+		}
+	}
+
 	public class LicenseTests
 	{
 		[Fact]

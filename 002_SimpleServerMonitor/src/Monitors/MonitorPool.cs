@@ -87,7 +87,11 @@ namespace SimpleServerMonitor.Monitors
 			lock (lockObject)
 			{
 				if (timer == null) return;
-				monitors.RemoveAll(m => m.Disposed);
+				foreach (Monitor m in monitors.FindAll(m => m.Disposed))
+				{
+					monitors.Remove(m);
+					nextRun.Remove(m);
+				}
 				DateTime now = DateTime.UtcNow;
 				foreach (Monitor m in monitors)
 				{

@@ -141,6 +141,8 @@ namespace SimpleServerMonitor.Reporters
             {
                 if (disposing)
                 {
+                    // A disposed reporter no longer follows the settings, so it opens no file.
+                    ((IReporterSettings)MonitoringSettings.Instance.LogFile).SettingsChanged -= LogSettings_SettingsChanged;
                     lock (this.lockObject)
                     {
                         if (this.log != null)
