@@ -74,18 +74,18 @@ namespace SimpleServerMonitor.Client
         private MenuStrip CreateMenu()
         {
             var menu = new MenuStrip();
-            menu.Items.Add(Menu("&File",
+            menu.Items.Add(DropDown("&File",
                 Item("&New", (s, e) => { Program.manager.ClearServers(); Reload(); }),
                 Item("&Open...", (s, e) => Open()),
                 Item("&Save", (s, e) => Program.manager.Save()),
                 Item("Save &As...", (s, e) => SaveAs()),
                 new ToolStripSeparator(),
                 Item("E&xit", (s, e) => Close())));
-            menu.Items.Add(Menu("&Server",
+            menu.Items.Add(DropDown("&Server",
                 Item("&Add Server...", (s, e) => AddServer()),
                 Item("&Edit Server...", (s, e) => EditServer()),
                 Item("&Remove Server", (s, e) => RemoveServer())));
-            menu.Items.Add(Menu("&Monitor",
+            menu.Items.Add(DropDown("&Monitor",
                 Item("Add &Ping Monitor...", (s, e) => AddMonitor(new PingSettings(15, 30000, 1, 64))),
                 Item("Add &HTTP Monitor...", (s, e) => AddMonitor(new HttpSettings(15, 30000, 80, false, 1, HttpMethod.Head, string.Empty))),
                 Item("Add &FTP Monitor...", (s, e) => AddMonitor(new FtpSettings(15, 30000, 21, false, 1, true, string.Empty, string.Empty, true))),
@@ -98,17 +98,17 @@ namespace SimpleServerMonitor.Client
                 Item("E&nable", (s, e) => SetEnabled(true)),
                 Item("&Disable", (s, e) => SetEnabled(false)),
                 Item("Re&set", (s, e) => { IMonitor m = SelectedMonitor; if (m != null) m.Reset(); })));
-            menu.Items.Add(Menu("Se&ttings",
+            menu.Items.Add(DropDown("Se&ttings",
                 Item("&Alert Settings...", (s, e) => AlertSettings()),
                 Item("&Log Settings...", (s, e) => new LogSettingsDialog(Program.settings, help).ShowDialog(this))));
             startItem = Item("&Start Monitoring", (s, e) => { Program.manager.StartMonitoring(); UpdateMonitoring(); });
             stopItem = Item("S&top Monitoring", (s, e) => { Program.manager.StopMonitoring(); UpdateMonitoring(); });
-            menu.Items.Add(Menu("M&onitoring", startItem, stopItem));
+            menu.Items.Add(DropDown("M&onitoring", startItem, stopItem));
             MainMenuStrip = menu;
             return menu;
         }
 
-        private static ToolStripMenuItem Menu(string text, params ToolStripItem[] items)
+        private static ToolStripMenuItem DropDown(string text, params ToolStripItem[] items)
         {
             var menu = new ToolStripMenuItem(text);
             menu.DropDownItems.AddRange(items);
