@@ -55,6 +55,30 @@ namespace SimpleServerMonitor.Tests
 			manager.ClearServers();
 		}
 
+		[Fact]
+		public void FilesTurnTheLogOnAndOffAfterNew()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "ssm-log-" + Guid.NewGuid().ToString("N"));
+			string on = Path.GetTempFileName(), off = Path.GetTempFileName();
+			File.WriteAllText(on, "<SSM><Settings><Log enabled=\"true\" directory=\"" + dir + "\" /></Settings><Server hostname=\"on.test\" /></SSM>");
+			File.WriteAllText(off, "<SSM><Settings><Log enabled=\"false\" /></Settings><Server hostname=\"off.test\" /></SSM>");
+			ServerManager manager = ServerManager.Instance;
+			manager.ClearServers();
+			try
+			{
+				foreach (string file in new[] { on, off, on })
+				{
+					Assert.Equal(file == on ? "on.test" : "off.test", manager.LoadServers(file).Single().Hostname);
+					Assert.Single(Directory.GetFiles(dir, "*.csv"));
+				}
+				Assert.True(((IReporterSettings) MonitoringSettings.Instance.LogFile).Enabled);
+			}
+			finally
+			{
+				manager.ClearServers();
+			}
+		}
+
 		private static string Describe(MonitorSettings s)
 		{
 			return s.GetType().Name + ":" + string.Join(",", s.GetType().GetProperties().OrderBy(p => p.Name).Select(p => p.Name + "=" + p.GetValue(s)));

@@ -151,6 +151,7 @@ namespace SimpleServerMonitor.Tests
 				}
 				finally
 				{
+					MonitorPool.Stop();
 					ServerManager.Instance.RemoveServer(server.Id);
 				}
 			}

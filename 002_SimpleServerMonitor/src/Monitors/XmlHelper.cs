@@ -113,8 +113,11 @@ namespace SimpleServerMonitor.Monitors
             if(nodes.Count > 0)
             {
                 var elm = (XmlElement) nodes[0];
+                if(elm.HasAttribute("directory"))
+                {
+                    MonitoringSettings.Instance.LogFile.Directory = elm.GetAttribute("directory");
+                }
                 ((IReporterSettings) MonitoringSettings.Instance.LogFile).Enabled = BoolValue(elm, "enabled");
-                MonitoringSettings.Instance.LogFile.Directory = elm.GetAttribute("directory");
             }
             nodes = doc.GetElementsByTagName("EventLog");
             if(nodes.Count > 0)
@@ -395,8 +398,8 @@ namespace SimpleServerMonitor.Monitors
         #region Save Work
         /// <summary>
         /// Optional string settings are omitted when null or empty, and the loader turns a missing
-        /// attribute back into an empty string. Booleans are written lowercase to match the values
-        /// bool.TryParse accepts.
+        /// attribute back into an empty string, except the log directory, which keeps its value.
+        /// Booleans are written lowercase to match the values bool.TryParse accepts.
         /// </summary>
         static void WriteSettings(XmlDocument doc, XmlElement root, MonitoringSettings monitoringSettings)
         {
