@@ -30,12 +30,12 @@ namespace SimpleServerMonitor.Tests
 			return (T)Activator.GetObject(typeof(T), "ipc://" + port + "/" + name);
 		}
 
-		/// <summary>Writes the service's values, as an earlier run would have left them.</summary>
+		/// <summary>Writes the service's values, as an earlier run would have left them; a null file keeps the file.</summary>
 		private static void SetValues(string configFile, DateTime firstTime)
 		{
 			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Simple Server Monitor"))
 			{
-				key.SetValue("ConfigFile", configFile);
+				if (configFile != null) key.SetValue("ConfigFile", configFile);
 				key.SetValue("Version", "1.0.0");
 				key.SetValue("FirstTime", firstTime.ToString("o"));
 				key.Flush();
@@ -76,7 +76,7 @@ namespace SimpleServerMonitor.Tests
 		[Fact]
 		public void ServiceServesTheEngineSavesOnStopAndHonoursTheTrial()
 		{
-			string config = Path.GetTempFileName();
+			string config = Path.GetTempFileName(), savedAs = Path.GetTempFileName();
 			string eventLog = Path.Combine(Path.GetTempPath(), "ssm-events-" + Guid.NewGuid().ToString("N"));
 			File.WriteAllText(config, "<SimpleServerMonitor />");
 			SetValues(config, DateTime.UtcNow);
@@ -96,22 +96,24 @@ namespace SimpleServerMonitor.Tests
 					Assert.Contains(manager.GetEvents(0), e => e.Monitor == monitor.Id && e.MessageType == MonitorMessageType.Success);
 					Remote<IMonitoringSettings>("monitoringsettings.rem").Email.Hostname = "mail.test";
 					Assert.False(Remote<ILicenseManager>("licensemanager.rem").RegisterLicense("0000-0000-0000-0000"));
+					manager.Save(savedAs);
 				}
 				finally
 				{
 					Stop(pid);
 				}
 			}
-			string saved = File.ReadAllText(config);
+			string saved = File.ReadAllText(savedAs);
 			Assert.Contains("server=\"mail.test\"", saved);
 			Assert.Contains("friendlyName=\"web\"", saved);
 
-			SetValues(config, DateTime.UtcNow.AddDays(-LicenseManager.TrialDays - 1));
+			SetValues(null, DateTime.UtcNow.AddDays(-LicenseManager.TrialDays - 1));
 			string expiredPid = Start(eventLog);
 			try
 			{
 				var manager = Remote<IServerManager>("servermanager.rem");
 				Assert.False(manager.IsMonitoring());
+				Assert.Equal(savedAs, manager.ConfigFile);
 				Assert.Equal("web", manager.GetServerList().Single().FriendlyName);
 				Assert.Equal(LicenseStatus.Expired, Remote<ILicenseManager>("licensemanager.rem").Status);
 			}

@@ -46,7 +46,11 @@ namespace SimpleServerMonitor.Service
 
 		private static void Set(string name, string value)
 		{
-			Registry.SetValue(Resources.RegistryKey, name, value);
+			// Closing the key writes the value out at once; mono-service ends right after OnStop.
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(Resources.RegistryKey.Substring(Registry.LocalMachine.Name.Length + 1)))
+			{
+				key.SetValue(name, value);
+			}
 		}
 	}
 }
