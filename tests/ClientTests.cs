@@ -142,6 +142,10 @@ namespace SimpleServerMonitor.Tests
 			{
 				RemotingServices.Marshal(ServerManager.Instance, "servermanager.rem");
 			}
+			var expired = new LicenseManager(@"HKEY_CURRENT_USER\Software\SSM Tests", 7, 12345);
+			expired.ValidateLicense("", DateTime.UtcNow.AddDays(-LicenseManager.TrialDays - 1));
+			RemotingServices.Marshal(expired, "licensemanager.rem");
+			Program.license = ServiceTests.Remote<ILicenseManager>("licensemanager.rem", "ssm-test");
 			IServer server = remote.CreateServer(new ServerSettings("127.0.0.1", "lab", "", "Remote Box", false, ""), true);
 			remote.CreateMonitor(server.Id, new PingSettings(1, 1000, 0, 32), false);
 			Program.manager = remote;
@@ -154,11 +158,15 @@ namespace SimpleServerMonitor.Tests
 					TreeNode node = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Remote Box");
 					Assert.Equal("Ping", node.Nodes.Cast<TreeNode>().Single().Text);
 					Assert.Contains(Field<FlowLayoutPanel>(main, "charts").Controls.OfType<SmallMonitorChart>(), c => c.Titles[0].Text == "Remote Box");
+					Field<ToolStripMenuItem>(main, "startItem").PerformClick();
+					Assert.False(remote.IsMonitoring());
 				}
 			}
 			finally
 			{
 				Program.manager = ServerManager.Instance;
+				RemotingServices.Disconnect(expired);
+				ServerManager.Instance.StopMonitoring();
 				ServerManager.Instance.RemoveServer(server.Id);
 			}
 		}

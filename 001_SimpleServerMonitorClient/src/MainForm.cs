@@ -171,7 +171,7 @@ namespace SimpleServerMonitor.Client
         private void UpdateMonitoring()
         {
             bool monitoring = Program.manager.IsMonitoring();
-            startItem.Enabled = !monitoring;
+            startItem.Enabled = !monitoring && Program.license.Status != LicenseStatus.Expired;
             stopItem.Enabled = monitoring;
         }
 

@@ -18,6 +18,9 @@ namespace SimpleServerMonitor.Client
         /// <summary>The service's monitoring settings.</summary>
         internal static IMonitoringSettings settings;
 
+        /// <summary>The service's licence manager.</summary>
+        internal static ILicenseManager license;
+
         /// <summary>Polls the service for events and hands them to the client's parts.</summary>
         internal static LocalEventMonitor eventMonitor;
 
@@ -45,6 +48,7 @@ namespace SimpleServerMonitor.Client
             ChannelServices.RegisterChannel(new IpcClientChannel(), false);
             manager = (IServerManager)Activator.GetObject(typeof(IServerManager), "ipc://ssm/servermanager.rem");
             settings = (IMonitoringSettings)Activator.GetObject(typeof(IMonitoringSettings), "ipc://ssm/monitoringsettings.rem");
+            license = (ILicenseManager)Activator.GetObject(typeof(ILicenseManager), "ipc://ssm/licensemanager.rem");
             eventMonitor = new LocalEventMonitor();
         }
 
