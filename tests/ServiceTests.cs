@@ -87,6 +87,7 @@ namespace SimpleServerMonitor.Tests
 				{
 					var manager = Remote<IServerManager>("servermanager.rem");
 					Assert.True(manager.IsMonitoring());
+					manager.Save(savedAs);
 					IServer server = manager.CreateServer(new ServerSettings("127.0.0.1", "lab", "", "web", false, ""), true);
 					IMonitor monitor = manager.CreateMonitor(server.Id, new HttpSettings(5, 5000, web.Port, false, 0, HttpMethod.Get, ""), true);
 					for (int i = 0; i < 100 && !manager.GetEvents(0).Any(e => e.Monitor == monitor.Id && e.MessageType == MonitorMessageType.Success); ++i)
@@ -96,7 +97,6 @@ namespace SimpleServerMonitor.Tests
 					Assert.Contains(manager.GetEvents(0), e => e.Monitor == monitor.Id && e.MessageType == MonitorMessageType.Success);
 					Remote<IMonitoringSettings>("monitoringsettings.rem").Email.Hostname = "mail.test";
 					Assert.False(Remote<ILicenseManager>("licensemanager.rem").RegisterLicense("0000-0000-0000-0000"));
-					manager.Save(savedAs);
 				}
 				finally
 				{
