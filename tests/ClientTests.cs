@@ -149,21 +149,22 @@ namespace SimpleServerMonitor.Tests
 			IServer server = remote.CreateServer(new ServerSettings("127.0.0.1", "lab", "", "Remote Box", false, ""), true);
 			remote.CreateMonitor(server.Id, new PingSettings(1, 1000, 0, 32), false);
 			Program.manager = remote;
+			MainForm main = null;
 			try
 			{
-				using (var main = new MainForm())
-				{
-					main.Show();
-					TreeView tree = Field<TreeView>(main, "tree");
-					TreeNode node = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Remote Box");
-					Assert.Equal("Ping", node.Nodes.Cast<TreeNode>().Single().Text);
-					Assert.Contains(Field<FlowLayoutPanel>(main, "charts").Controls.OfType<SmallMonitorChart>(), c => c.Titles[0].Text == "Remote Box");
-					Field<ToolStripMenuItem>(main, "startItem").PerformClick();
-					Assert.False(remote.IsMonitoring());
-				}
+				main = new MainForm();
+				main.Show();
+				TreeView tree = Field<TreeView>(main, "tree");
+				TreeNode node = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Remote Box");
+				Assert.Equal("Ping", node.Nodes.Cast<TreeNode>().Single().Text);
+				Assert.Contains(Field<FlowLayoutPanel>(main, "charts").Controls.OfType<SmallMonitorChart>(), c => c.Titles[0].Text == "Remote Box");
+				Field<ToolStripMenuItem>(main, "startItem").PerformClick();
+				Assert.False(remote.IsMonitoring());
 			}
 			finally
 			{
+				// Closed as the program closes it, so OnFormClosed stops the event monitor that feeds its log.
+				main?.Close();
 				Program.manager = ServerManager.Instance;
 				RemotingServices.Disconnect(expired);
 				ServerManager.Instance.StopMonitoring();
