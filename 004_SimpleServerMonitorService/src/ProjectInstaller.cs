@@ -38,8 +38,10 @@ namespace SimpleServerMonitor.Service
         {
             base.Install(mySavedState);
             
-            ServiceController sc = new ServiceController("Simple Server Monitor");
-            sc.Start();
+            using (ServiceController sc = new ServiceController("Simple Server Monitor"))
+            {
+                sc.Start();
+            }
             
             EventLog [] logs = EventLog.GetEventLogs();
             foreach (EventLog log in logs)
@@ -49,6 +51,7 @@ namespace SimpleServerMonitor.Service
                     log.MaximumKilobytes = 2048;
                     log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 1);
                 }
+                log.Dispose();
             }
 
         }

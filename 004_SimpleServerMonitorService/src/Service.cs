@@ -121,7 +121,7 @@ namespace SimpleServerMonitor.Service
 			    IDictionary properties = new Hashtable();
 				properties["portName"] = "ssm";
 				var serverProv = new BinaryServerFormatterSinkProvider();
-				serverProv.TypeFilterLevel = TypeFilterLevel.Full;
+				serverProv.TypeFilterLevel = TypeFilterLevel.Low;
 				var channel = new IpcServerChannel(properties, serverProv);
 				ChannelServices.RegisterChannel(channel, false);
 				RemotingServices.Marshal(ServerManager.Instance, "servermanager.rem");
