@@ -23,6 +23,7 @@ namespace SimpleServerMonitor.Tests
 			email.Username = "ops";
 			email.FailureSubject = "down %NAME%";
 			MonitoringSettings.Instance.EventLog.Enabled = false;
+			MonitoringSettings.Instance.ThreadCount = 12;
 
 			IServer server = manager.CreateServer(new ServerSettings("host.test", "rack 1", "notes", "Host", true, "me@test"), true);
 			MonitorSettings[] all =
@@ -43,6 +44,7 @@ namespace SimpleServerMonitor.Tests
 			manager.Save(file);
 			manager.ClearServers();
 			Assert.Equal("", MonitoringSettings.Instance.Email.Hostname);
+			MonitoringSettings.Instance.ThreadCount = 5;
 
 			IServer loaded = manager.LoadServers(file).Single();
 			Assert.Equal(new object[] { "host.test", "rack 1", "notes", "Host", true, true, "me@test" },
@@ -50,8 +52,8 @@ namespace SimpleServerMonitor.Tests
 			Assert.Equal(all.Select(Describe).OrderBy(d => d), loaded.Monitors.Select(m => Describe(m.Settings)).OrderBy(d => d));
 			Assert.True(loaded.AllMonitorsDisabled);
 			email = MonitoringSettings.Instance.Email;
-			Assert.Equal(new object[] { "mail.test", 2525, "ops@test", true, "ops", "down %NAME%", false },
-				new object[] { email.Hostname, email.Port, email.EmailTo, email.Authenticate, email.Username, email.FailureSubject, MonitoringSettings.Instance.EventLog.Enabled });
+			Assert.Equal(new object[] { "mail.test", 2525, "ops@test", true, "ops", "down %NAME%", false, 12 },
+				new object[] { email.Hostname, email.Port, email.EmailTo, email.Authenticate, email.Username, email.FailureSubject, MonitoringSettings.Instance.EventLog.Enabled, MonitoringSettings.Instance.ThreadCount });
 			manager.ClearServers();
 		}
 

@@ -11,7 +11,7 @@ namespace SimpleServerMonitor.Monitors
         /// <summary>
         /// The buffer assigned when sending the ICMP ping packet.
         /// </summary>
-        readonly byte[] buffer;
+        byte[] buffer;
 
         /// <summary>
         /// Contains all the settings required for the monitor to function correctly.
@@ -55,6 +55,7 @@ namespace SimpleServerMonitor.Monitors
                 // The cast throws InvalidCastException unless the settings are PingSettings, so a
                 // monitor can never hold another kind of settings.
                 settings = (PingSettings)value;
+                buffer = new byte[settings.PacketSize];
             }
         }
 
@@ -65,21 +66,23 @@ namespace SimpleServerMonitor.Monitors
         {
             try
             {
-                var pinger = new Ping();
-
                 // Wall-clock times are taken on either side of the send so there is a fallback
                 // duration if the reported round trip cannot be used.
                 DateTime start = DateTime.Now;
-                PingReply reply = pinger.Send(ServerMonitored.Hostname, settings.Timeout, buffer);
+                PingReply reply;
+                using (var pinger = new Ping())
+                {
+                    reply = pinger.Send(ServerMonitored.Hostname, settings.Timeout, buffer);
+                }
                 DateTime end = DateTime.Now;
 
                 var responseTime = reply.RoundtripTime;
 
                 // A reported round trip above 1,000,000 is not used. Instead the elapsed DateTime
-                // ticks divided by 1000 are reported, so 25,000,000 ticks gives 25,000.
+                // ticks are reported in milliseconds, so 25,000,000 ticks gives 2,500.
                 if (reply.RoundtripTime > 1000000L)
                 {
-                    responseTime = (end - start).Ticks / 1000;
+                    responseTime = (end - start).Ticks / TimeSpan.TicksPerMillisecond;
                 }
 
                 // A reply that is not successful still carries its status. Only the statuses below

@@ -52,8 +52,8 @@ namespace SimpleServerMonitor.Monitors
                 var threadCount = IntValue((XmlElement) nodes[0], "threadCount", 5, 1, 25);
                 MonitoringSettings.Instance.ThreadCount = threadCount;
             }
-            // Save writes ThreadCount nowhere, so a saved file always reloads with the default of
-            // 5.
+            // Save writes ThreadCount only once it has been set, so a file saved before that
+            // reloads with the default of 5.
             nodes = doc.GetElementsByTagName("EmailAlert");
             if(nodes.Count > 0)
             {
@@ -65,9 +65,8 @@ namespace SimpleServerMonitor.Monitors
                 MonitoringSettings.Instance.Email.Username = elm.GetAttribute("username");
                 ((IReporterSettings) MonitoringSettings.Instance.Email).Enabled = BoolValue(elm, "enabled");
                 MonitoringSettings.Instance.Email.Hostname = elm.GetAttribute("server");
-                // The upper clamp is 65536, one above the largest TCP port, so that value passes
-                // through unchanged.
-                MonitoringSettings.Instance.Email.Port = IntValue(elm, "port", 25, 0, 65536);
+                // The upper clamp is 65535, the largest TCP port.
+                MonitoringSettings.Instance.Email.Port = IntValue(elm, "port", 25, 0, 65535);
                 MonitoringSettings.Instance.Email.Secure = BoolValue(elm, "secure");
                 // GetElementsByTagName searches all descendants, not only direct children. Absent
                 // text elements fall back to the resource strings, while present but empty ones
@@ -189,7 +188,7 @@ namespace SimpleServerMonitor.Monitors
                 // Interval is clamped to 1..1440 before the short cast, so the cast cannot
                 // overflow. Timeout is clamped to 10..300000.
                 var interval = IntValue(el, "interval", defaultInterval, 1, 1440);
-                var port = IntValue(el, "port", defaultPort, 0, 65536);
+                var port = IntValue(el, "port", defaultPort, 0, 65535);
                 var timeout = IntValue(el, "timeout", defaultTimeout, 10, 300000);
                 var secure = BoolValue(el, "secure");
                 var retries = IntValue(el, "retries", defaultRetries, 0, 10);
@@ -212,7 +211,7 @@ namespace SimpleServerMonitor.Monitors
             {
                 var enabled = BoolValue(el, "enabled");
                 var interval = IntValue(el, "interval", defaultInterval, 1, 1440);
-                var port = IntValue(el, "port", defaultPort, 0, 65536);
+                var port = IntValue(el, "port", defaultPort, 0, 65535);
                 var timeout = IntValue(el, "timeout", defaultTimeout, 10, 300000);
                 var secure = BoolValue(el, "secure");
                 var retries = IntValue(el, "retries", defaultRetries, 0, 10);
@@ -234,7 +233,7 @@ namespace SimpleServerMonitor.Monitors
             {
                 var enabled = BoolValue(el, "enabled");
                 var interval = IntValue(el, "interval", defaultInterval, 1, 1440);
-                var port = IntValue(el, "port", defaultPort, 0, 65536);
+                var port = IntValue(el, "port", defaultPort, 0, 65535);
                 var timeout = IntValue(el, "timeout", defaultTimeout, 10, 300000);
                 var secure = BoolValue(el, "secure");
                 var retries = IntValue(el, "retries", defaultRetries, 0, 10);
@@ -262,7 +261,7 @@ namespace SimpleServerMonitor.Monitors
             {
                 var enabled = BoolValue(el, "enabled");
                 var interval = IntValue(el, "interval", defaultInterval, 1, 1440);
-                var port = IntValue(el, "port", defaultPort, 0, 65536);
+                var port = IntValue(el, "port", defaultPort, 0, 65535);
                 var timeout = IntValue(el, "timeout", defaultTimeout, 10, 300000);
                 var secure = BoolValue(el, "secure");
                 var retries = IntValue(el, "retries", defaultRetries, 0, 10);
@@ -278,8 +277,8 @@ namespace SimpleServerMonitor.Monitors
         static void GetHttpMonitors(XmlElement elm, Server server)
         {
             const int defaultInterval = 15;
-            // The HTTP port defaults to 801 when the attribute is missing or not a number.
-            const int defaultPort = 801;
+            // The HTTP port defaults to 80 when the attribute is missing or not a number.
+            const int defaultPort = 80;
             const int defaultTimeout = 30000;
             const int defaultRetries = 1;
             var nodes = elm.GetElementsByTagName("HTTP");
@@ -287,7 +286,7 @@ namespace SimpleServerMonitor.Monitors
             {
                 var enabled = BoolValue(el, "enabled");
                 var interval = IntValue(el, "interval", defaultInterval, 1, 1440);
-                var port = IntValue(el, "port", defaultPort, 0, 65536);
+                var port = IntValue(el, "port", defaultPort, 0, 65535);
                 var timeout = IntValue(el, "timeout", defaultTimeout, 10, 300000);
                 var secure = BoolValue(el, "secure");
                 var retries = IntValue(el, "retries", defaultRetries, 0, 10);
@@ -332,7 +331,7 @@ namespace SimpleServerMonitor.Monitors
             {
                 var enabled = BoolValue(el, "enabled");
                 var interval = IntValue(el, "interval", defaultInterval, 1, 1440);
-                var port = IntValue(el, "port", defaultPort, 0, 65536);
+                var port = IntValue(el, "port", defaultPort, 0, 65535);
                 var timeout = IntValue(el, "timeout", defaultTimeout, 10, 300000);
                 var secure = BoolValue(el, "secure");
                 var retries = IntValue(el, "retries", defaultRetries, 0, 10);
@@ -404,6 +403,10 @@ namespace SimpleServerMonitor.Monitors
         static void WriteSettings(XmlDocument doc, XmlElement root, MonitoringSettings monitoringSettings)
         {
             var settings = doc.CreateElement("Settings");
+            if(monitoringSettings.ThreadCount > 0)
+            {
+                settings.SetAttribute("threadCount", monitoringSettings.ThreadCount.ToString());
+            }
             var email = doc.CreateElement("EmailAlert");
             email.SetAttribute("enabled", ((IReporterSettings) monitoringSettings.Email).Enabled.ToString().ToLowerInvariant());
             if(!String.IsNullOrEmpty(monitoringSettings.Email.EmailFrom))
@@ -645,17 +648,18 @@ namespace SimpleServerMonitor.Monitors
             try
             {
                 doc.Save(tempName);
-                //delete existing file
-                if(File.Exists(file))
-                    File.Delete(file);
-                // Between the delete and the move, the target file does not exist. File.Move fails
-                // if the temporary file is on a different volume that cannot be renamed across.
-                File.Move(tempName, file);
+                // Copying over the existing file replaces it in one step, so a failed copy leaves
+                // it as it was, and the copy works across volumes.
+                File.Copy(tempName, file, true);
             }
             catch(Exception ex)
             {
                 Trace.WriteLine(ex.Message + "\n" + ex.StackTrace);
                 throw;
+            }
+            finally
+            {
+                File.Delete(tempName);
             }
         }
         #endregion

@@ -323,6 +323,8 @@ namespace SimpleServerMonitor.Reporters
             {
                 if (disposing)
                 {
+                    // A disposed reporter no longer follows the settings.
+                    MonitoringSettings.Instance.Email.SettingsChanged -= new EventHandler<EventArgs>(this.EmailReporterSettings_SettingsChanged);
                     running = false;
                     // The running flag alone cannot wake a thread blocked in Monitor.Wait, so the
                     // thread is aborted as well.

@@ -170,11 +170,8 @@ namespace SimpleServerMonitor.Reporters
             {
                 if (this.log != null)
                 {
-                    this.log.Close();
-
-                    string datestring = DateTime.Now.ToString("MMddyyyy");
-                    this.log = new StreamWriter(this.directory + "\\" + this.prefix + "_" + datestring + ".csv", true);
-                    this.currentDay = DateTime.Now;
+                    // CreateFile closes this day's file and opens the new day's, with its header.
+                    CreateFile();
                 }
             }
         }
