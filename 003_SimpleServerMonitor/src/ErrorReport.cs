@@ -109,9 +109,10 @@ namespace SimpleServerMonitor
 			// The length is set before the request stream is opened, because the request needs to
 			// know the body size up front.
 			request.ContentLength = post.Length;
-			Stream newStream = request.GetRequestStream();
-			newStream.Write(post, 0, post.Length);
-			newStream.Close();
+			using (Stream newStream = request.GetRequestStream())
+			{
+				newStream.Write(post, 0, post.Length);
+			}
 
 			// get response
 			HttpWebResponse response = (HttpWebResponse) request.GetResponse();
@@ -122,14 +123,20 @@ namespace SimpleServerMonitor
 			// read response
 			char[] chars = new char[256];
 			StringBuilder html = new StringBuilder();
-			int count = sr.Read(chars, 0, 256);
-			while (count > 0)
+			try
 			{
-				html.Append(chars, 0, count);
-				count = sr.Read(chars, 0, 256);
+				int count = sr.Read(chars, 0, 256);
+				while (count > 0)
+				{
+					html.Append(chars, 0, count);
+					count = sr.Read(chars, 0, 256);
+				}
 			}
-			response.Close();
-			sr.Close();
+			finally
+			{
+				response.Close();
+				sr.Close();
+			}
 
 			string content = html.ToString();
 			// Only a reply body of exactly "1", ignoring surrounding whitespace, counts as
