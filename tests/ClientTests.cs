@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.Remoting;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using SimpleServerMonitor.Client;
@@ -64,12 +65,34 @@ namespace SimpleServerMonitor.Tests
 		}
 
 		[Fact]
-		public void AlertSettingsRefuseEmailWithoutServerAndSaveGoodValues()
+		public void SecureMonitorKeepsItsPortAndMailTestNeedsAddresses()
+		{
+			var server = new Server("host.test", "", "", "", true, false, "");
+			using (var dialog = new HttpDialog(server, new HttpSettings(15, 3000, 8443, true, 1, HttpMethod.Get, ""), true, new HelpProvider()))
+			{
+				Assert.Equal("8443", Field<TextEdit>(dialog, "port").Text);
+			}
+			var settings = new SmtpSettings(15, 3000, 25, false, 1, false, "", "", false, "", "");
+			using (var dialog = new SmtpDialog(server, settings, true, new HelpProvider()))
+			{
+				dialog.Show();
+				Field<CheckEdit>(dialog, "sendEmail").Checked = true;
+				Click(dialog, "okButton");
+				Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+				Assert.False(settings.SendMessage);
+			}
+		}
+
+		[Fact]
+		public void AlertSettingsRefuseEmailWithoutServerOrAMissingSoundAndSaveGoodValues()
 		{
 			MonitoringSettings.Instance.Email.Hostname = "";
+			MonitoringSettings.Instance.Email.Secure = true;
+			MonitoringSettings.Instance.Email.Port = 2465;
 			using (var dialog = new AlertSettingsDialog(MonitoringSettings.Instance, new HelpProvider()))
 			{
 				dialog.Show();
+				Assert.Equal("2465", Field<TextEdit>(dialog, "smtpPort").Text);
 				Field<CheckEdit>(dialog, "enableEmailAlert").Checked = true;
 				Field<TextEdit>(dialog, "emailTo").Text = "ops@test";
 				Field<TextEdit>(dialog, "emailFrom").Text = "ssm@test";
@@ -80,6 +103,13 @@ namespace SimpleServerMonitor.Tests
 				Assert.False(((IReporterSettings)MonitoringSettings.Instance.Email).Enabled);
 
 				Field<TextEdit>(dialog, "smtpServer").Text = "mail.test";
+				Field<TextEdit>(dialog, "soundFile").Text = "/no/such/alert.wav";
+				Field<CheckEdit>(dialog, "enableSoundAlert").Checked = true;
+				Click(dialog, "okButton");
+				Assert.NotEqual("", Field<TextEdit>(dialog, "soundFile").ErrorText);
+				Assert.False(((IReporterSettings)MonitoringSettings.Instance.Email).Enabled);
+
+				Field<CheckEdit>(dialog, "enableSoundAlert").Checked = false;
 				Click(dialog, "okButton");
 				Assert.Equal(DialogResult.OK, dialog.DialogResult);
 			}
@@ -118,15 +148,29 @@ namespace SimpleServerMonitor.Tests
 			{
 				IMonitor monitor = ServerManager.Instance.CreateMonitor(server.Id, new PingSettings(1, 1000, 0, 32), false);
 				var large = new LargeMonitorChart(monitor);
+				using (var form = new Form())
 				using (var chart = new SmallMonitorChart(monitor, large))
 				{
+					form.Controls.Add(chart);
+					form.Show();
 					chart.Report(Event(monitor.Id, MonitorMessageType.Success, "", 12));
 					chart.Report(Event(monitor.Id, MonitorMessageType.Success, "", 30));
 					chart.Report(Event(monitor.Id, MonitorMessageType.Failure, "refused", 0));
 					Assert.Equal(new[] { 12.0, 30.0 }, System.Linq.Enumerable.Select(chart.Series[0].Points, p => p.Value));
 					Assert.Equal(Color.Red, chart.BackColor);
 					Assert.Equal("Web", chart.Titles[0].Text);
+					Field<Form>(chart, "chartForm").Show();
 				}
+				// The event monitor's thread may still be raising an event to a chart that the window has just disposed.
+				Exception thrown = null;
+				var reporter = new Thread(() =>
+				{
+					try { large.Report(Event(monitor.Id, MonitorMessageType.Success, "", 5)); }
+					catch (Exception ex) { thrown = ex; }
+				});
+				reporter.Start();
+				reporter.Join();
+				Assert.Null(thrown);
 			}
 			finally
 			{
@@ -134,6 +178,24 @@ namespace SimpleServerMonitor.Tests
 			}
 		}
 	
+		[Fact]
+		public void EventMonitorStartedAgainRightAfterAStopEndsTheOldThread()
+		{
+			var events = new LocalEventMonitor();
+			try
+			{
+				Thread old = Field<Thread>(events, "processingThread");
+				events.Stop();
+				events.Start();
+				Assert.True(old.Join(8000));
+			}
+			finally
+			{
+				events.Stop();
+				events.Dispose();
+			}
+		}
+
 		[Fact]
 		public void MainWindowShowsTheServersOfTheEngineServedOverIpc()
 		{

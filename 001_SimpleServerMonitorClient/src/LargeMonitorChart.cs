@@ -115,8 +115,14 @@ namespace SimpleServerMonitor.Client
             // control's thread.
             if (this.InvokeRequired)
             {
-                // Invoke the main form thread.
-                this.Invoke(new MonitorEventHandler(Report), new object[]{e});
+                // Invoke the main form thread; a chart disposed meanwhile takes no more events.
+                try
+                {
+                    this.Invoke(new MonitorEventHandler(Report), new object[]{e});
+                }
+                catch (InvalidOperationException) when (disposed)
+                {
+                }
                 return;
             }
 
@@ -136,9 +142,9 @@ namespace SimpleServerMonitor.Client
                         e.MessageType == MonitorMessageType.Recovery)
                     {
                         Series series = Series[0];
-                        // The check runs before the add, so the series can reach MaxChartPoints +
-                        // 1 points.
-                        if (series.Points.Count > MaxChartPoints)
+                        // The check runs before the add, so the series keeps at most
+                        // MaxChartPoints points.
+                        if (series.Points.Count >= MaxChartPoints)
                             series.Points.RemoveAt(0);
 
                         series.Points.Add(new SeriesPoint(last++, e.Response));

@@ -39,7 +39,7 @@ namespace SimpleServerMonitor.Client
             // Configure the timer to poll for events.
             enqueueTimer.Interval = 5 * 1000;
             // Elapsed runs on a thread-pool thread, so enqueue_Elapsed can run alongside Process;
-            // both touch the same queue and lastEvent.
+            // the queue is locked wherever either touches it.
             enqueueTimer.Elapsed += new ElapsedEventHandler(enqueue_Elapsed);
             enqueueTimer.Enabled = true;
             // With AutoReset true the handler fires every 5 seconds until the timer is disabled in
@@ -58,8 +58,10 @@ namespace SimpleServerMonitor.Client
         }
 
         /// <summary>
-        /// Polls for event every n seconds (as defined by the timer interval).
+        /// Polls for event every n seconds (as defined by the timer interval). A poll that runs
+        /// longer than the interval holds up the next one, so both never read the same lastEvent.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void enqueue_Elapsed(object sender, ElapsedEventArgs e)
         {
             // Stop only clears the flag; the timer keeps firing, so this check is what keeps
@@ -76,8 +78,11 @@ namespace SimpleServerMonitor.Client
                     // Contains relies on MonitorEventArgs equality; without an Equals override it
                     // only matches the same instance, so a freshly loaded copy of an event is not
                     // caught here.
-                    if (!this.queue.Contains(eventArgs))
-                        this.queue.Enqueue(eventArgs);
+                    lock (this.queue)
+                    {
+                        if (!this.queue.Contains(eventArgs))
+                            this.queue.Enqueue(eventArgs);
+                    }
 
                     // lastEvent advances per event, so the next poll asks for Id lastEvent + 1;
                     // for example, after events 41 to 43 the next call requests 44 onward.
@@ -96,17 +101,23 @@ namespace SimpleServerMonitor.Client
         /// </summary>
         private void Process()
         {
-            // The loop ends only by returning once running is false; a stopped thread exits at its
-            // next check, which can be up to 5 seconds later.
+            // The loop ends only by returning once running is false or Start has replaced this
+            // thread; a stopped thread exits at its next check, which can be up to 5 seconds later.
             while (true)
             {
-                if (running)
+                if (running && processingThread == Thread.CurrentThread)
                 {
                     // Loop until all notifications are processed.
                     while (queue.Count > 0)
                     {
                         // Dequeue the next event.
-                        MonitorEventArgs e = queue.Dequeue();
+                        MonitorEventArgs e;
+                        lock (queue)
+                        {
+                            if (queue.Count == 0)
+                                break;
+                            e = queue.Dequeue();
+                        }
 
                         // Message types other than the six listed are dequeued and dropped without
                         // notifying anyone.
@@ -141,7 +152,7 @@ namespace SimpleServerMonitor.Client
 
                         // Checked after each event so Stop takes effect without draining the
                         // remaining queue.
-                        if (!running)
+                        if (!running || processingThread != Thread.CurrentThread)
                             return;
                     }
                 }
@@ -171,9 +182,11 @@ namespace SimpleServerMonitor.Client
         {
             // Clearing before clearing the flag means the processing thread may still be
             // mid-dispatch of one dequeued event.
-            this.queue.Clear();
+            lock (this.queue)
+                this.queue.Clear();
             this.running = false;
-            // The old thread is not joined; it exits on its own once it sees running is false.
+            // The old thread is not joined; it exits on its own once it sees running is false or
+            // that Start has replaced it.
             this.processingThread = null;
         }
 
@@ -182,8 +195,8 @@ namespace SimpleServerMonitor.Client
         /// </summary>
         public void Start()
         {
-            // If Start runs before the previous thread has seen running false, that thread carries
-            // on and two threads then dequeue from the same queue.
+            // If Start runs before the previous thread has seen running false, that thread sees at
+            // its next check that it is no longer the processing thread, and ends.
             this.running = true;
 
             // Configure the thread to process event notifications.

@@ -69,7 +69,11 @@ namespace SimpleServerMonitor.Client {
 			// Monitors may report from other threads. Invoke blocks the caller until the row has
 			// been added on the UI thread.
 			if(this.InvokeRequired) {
-				this.Invoke(new MonitorEventHandler(this.Report), new object[] {e});
+				// A log disposed meanwhile takes no more events.
+				try {
+					this.Invoke(new MonitorEventHandler(this.Report), new object[] {e});
+				} catch(InvalidOperationException) when(this.IsDisposed || this.Disposing) {
+				}
 				return;
 			}
 

@@ -149,8 +149,14 @@ namespace SimpleServerMonitor.Client
             // Invoke blocks the event monitor's thread until this chart has updated.
             if (this.InvokeRequired)
             {
-                // Invoke the main form thread.
-                this.Invoke(new MonitorEventHandler(Report), new object[]{e});
+                // Invoke the main form thread; a chart disposed meanwhile takes no more events.
+                try
+                {
+                    this.Invoke(new MonitorEventHandler(Report), new object[]{e});
+                }
+                catch (InvalidOperationException) when (disposed)
+                {
+                }
                 return;
             }
 
@@ -194,7 +200,7 @@ namespace SimpleServerMonitor.Client
                         Series series = Series[0];
 
                         // Maintain a maximun of N points in the chart.
-                        if (series.Points.Count > MaxChartPoints)
+                        if (series.Points.Count >= MaxChartPoints)
                             series.Points.RemoveAt(0);
 
                         series.Points.Add(new SeriesPoint(last++, e.Response));

@@ -49,11 +49,12 @@ namespace SimpleServerMonitor.Client.Dialogs
 			this.emailTo.Text = settings.Email.EmailTo;
 			this.emailFrom.Text = settings.Email.EmailFrom;
 			this.smtpServer.Text = settings.Email.Hostname;
-			this.smtpPort.Text = settings.Email.Port.ToString(CultureInfo.InvariantCulture);
 			this.smtpAuth.Checked = settings.Email.Authenticate;
 			this.username.Text = settings.Email.Username;
 			this.password.Text = settings.Email.Password;
+			// The SSL box's handler sets the default port, so the stored port comes after it.
 			this.useSsl.Checked = settings.Email.Secure;
+			this.smtpPort.Text = settings.Email.Port.ToString(CultureInfo.InvariantCulture);
 			// The cast is needed because Enabled is reached through IReporterSettings rather than
 			// through the e-mail settings type itself.
 			this.enableEmailAlert.Checked = ((IReporterSettings)settings.Email).Enabled;
@@ -614,6 +615,10 @@ namespace SimpleServerMonitor.Client.Dialogs
 					{
 						this.soundFile.ErrorText = String.Empty;
 					}
+					else
+					{
+						this.soundFile.ErrorText = "The WAV file does not exist.";
+					}
 				}
 			}
 			else
@@ -663,6 +668,10 @@ namespace SimpleServerMonitor.Client.Dialogs
 					DevExpress.XtraEditors.XtraMessageBox.Show("Unable to play file. Error:\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				catch (TimeoutException ex)
+				{
+					DevExpress.XtraEditors.XtraMessageBox.Show("Unable to play file. Error:\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
+				catch (FileNotFoundException ex)
 				{
 					DevExpress.XtraEditors.XtraMessageBox.Show("Unable to play file. Error:\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
@@ -773,9 +782,11 @@ namespace SimpleServerMonitor.Client.Dialogs
 
 				try
 				{
-					Process p = new Process();
-					p.StartInfo = info;
-					p.Start();
+					using (Process p = new Process())
+					{
+						p.StartInfo = info;
+						p.Start();
+					}
 				}
 				catch (InvalidOperationException ex)
 				{
@@ -831,8 +842,10 @@ namespace SimpleServerMonitor.Client.Dialogs
 		private void customize_Click(object sender, EventArgs e)
 		{
 			// The customize dialog gets the same help provider so that F1 works there too.
-			CustomizeDialog dlg = new CustomizeDialog(this.help);
-			dlg.ShowDialog(this);
+			using (CustomizeDialog dlg = new CustomizeDialog(this.help))
+			{
+				dlg.ShowDialog(this);
+			}
 		}
 	}
 }

@@ -47,9 +47,11 @@ namespace SimpleServerMonitor.Client.Reporters
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-			// The timer is not in components, so it is not disposed here.
+			// The timer is not in components, so it is disposed on its own.
 			if(disposing && components != null)
 				components.Dispose();
+			if(disposing)
+				timer.Dispose();
 
 			base.Dispose(disposing);
         }
@@ -180,9 +182,12 @@ namespace SimpleServerMonitor.Client.Reporters
             // Show the window.
             this.Show();
 
-            // If the window autocloses then start the timer.
+            // If the window autocloses then start the timer; a running countdown starts again.
             if (this.autoClose)
+            {
+                this.timer.Stop();
                 this.timer.Start();
+            }
         }
 
         /// <summary>
@@ -294,6 +299,10 @@ namespace SimpleServerMonitor.Client.Reporters
         private void PopUp_FormClosing(object sender, 
             FormClosingEventArgs e)
         {
+            // An application exit or a shutdown closes the window; only a user's close hides it.
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
+
             // Cancel the event
             e.Cancel = true;
 

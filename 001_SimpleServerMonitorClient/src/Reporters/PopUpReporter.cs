@@ -105,11 +105,10 @@ namespace SimpleServerMonitor.Client.Reporters
         {
             try
             {
-                // The PopUp cancels its own FormClosing, so Close here only hides it; its timer is
-                // not disposed by this call.
+                // The PopUp cancels a user's close, so it is disposed, which also disposes its timer.
                 if (disposing && popup != null)
                 {
-                    popup.Close();
+                    popup.Dispose();
                     popup = null;
                 }
             }

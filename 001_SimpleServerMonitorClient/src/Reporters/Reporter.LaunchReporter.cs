@@ -48,6 +48,8 @@ namespace SimpleServerMonitor.Client.Reporters {
 				proc.Start();
 			} catch(Exception ex) {
 				ErrorNotifier.NotifyError(this, "running command. Check your settings.", ex.Message, ex.StackTrace);
+			} finally {
+				proc.Dispose();
 			}
 		}
 

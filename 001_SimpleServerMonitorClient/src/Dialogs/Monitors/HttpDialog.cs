@@ -51,8 +51,9 @@ namespace SimpleServerMonitor.Client.Dialogs.Monitors
             /* Set parameters */
             interval.Text = settings.Interval.ToString();
             timeout.Text = settings.Timeout.ToString();
-            port.Text = settings.Port.ToString();
+            // The checkbox's handler sets the scheme's default port, so the stored port comes after it.
             useHttps.Checked = settings.Secure;
+            port.Text = settings.Port.ToString();
             query.Text = settings.Query;
             // Relies on the same index-to-HttpMethod order as SetValues; reordering the radio
             // items would change the saved method.

@@ -439,6 +439,8 @@ namespace SimpleServerMonitor.Client.Dialogs.Monitors {
         string.IsNullOrEmpty(this.port.ErrorText) &&
         string.IsNullOrEmpty(this.username.ErrorText) &&
         string.IsNullOrEmpty(this.password.ErrorText) &&
+        string.IsNullOrEmpty(this.emailTo.ErrorText) &&
+        string.IsNullOrEmpty(this.emailFrom.ErrorText) &&
         string.IsNullOrEmpty(this.retries.ErrorText));
     }
 
