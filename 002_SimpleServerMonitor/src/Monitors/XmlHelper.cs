@@ -648,8 +648,8 @@ namespace SimpleServerMonitor.Monitors
             try
             {
                 doc.Save(tempName);
-                // Copying over the existing file replaces it in one step, so a failed copy leaves
-                // it as it was, and the copy works across volumes.
+                // The existing file is not deleted first: a target that can't be written, such as
+                // a locked or denied one, keeps its content. The copy also works across volumes.
                 File.Copy(tempName, file, true);
             }
             catch(Exception ex)
