@@ -6,10 +6,10 @@ lock=${SSM_LOCK:-/tmp/ssm-service.lock}
 eventlog=${SSM_EVENTLOG:-/var/log/ssm-eventlog}
 case "${1:-start}" in
   start)
-    dotnet build 004_SimpleServerMonitorService/SimpleServerMonitorService.csproj -nologo -v q >/dev/null
+    dotnet build SimpleServerMonitorService/SimpleServerMonitorService.csproj -nologo -v q >/dev/null
     mkdir -p "/usr/share/Simple Server Monitor" "$eventlog"
     MONO_IOMAP=all MONO_EVENTLOG_TYPE="local:$eventlog" \
-      mono-service -l:"$lock" -d:"$PWD/004_SimpleServerMonitorService/bin/Debug/net48" SimpleServerMonitorService.exe
+      mono-service -l:"$lock" -d:"$PWD/SimpleServerMonitorService/bin/Debug/net48" SimpleServerMonitorService.exe
     echo "started, pid $(sleep 1; cat "$lock")" ;;
   stop)
     kill -TERM "$(cat "$lock")" && echo stopped ;;
