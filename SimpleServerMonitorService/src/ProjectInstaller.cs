@@ -91,13 +91,9 @@ namespace SimpleServerMonitor.Service
 			// 
 			this.serviceInstaller.ServiceName = "Simple Server Monitor";
             this.serviceInstaller.StartType = System.ServiceProcess.ServiceStartMode.Automatic;
-			System.Configuration.Install.InstallerCollection c = Installers;
-			System.Configuration.Install.Installer [] cs = new
-				System.Configuration.Install.Installer[2];
-			cs[0] = this.serviceProcessInstaller;
-            cs[1] = this.serviceInstaller;
-
-			c.AddRange(cs);
+			this.Installers.AddRange(new System.Configuration.Install.Installer[] {
+				this.serviceProcessInstaller,
+				this.serviceInstaller});
 		}
 		#endregion
 	}

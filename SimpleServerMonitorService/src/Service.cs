@@ -97,7 +97,7 @@ namespace SimpleServerMonitor.Service
 							{
 								File.Delete(destFile);
 							}
-							File.Move(sourceFile, sourceFile + ".bak");
+							File.Move(sourceFile, destFile);
 						}
 						ServiceSettings.ConfigFile = sourceFile;
 						ServerManager.Instance.ConfigFile = sourceFile;

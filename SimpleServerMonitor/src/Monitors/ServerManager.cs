@@ -548,7 +548,7 @@ namespace SimpleServerMonitor.Monitors
 			{
 				if (servers.Keys.Contains(serverId))
 				{
-					return (Server)servers[serverId];
+					return servers[serverId];
 				}
 			}
 			return null;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Reflection;
 using System.Xml;
 using SimpleServerMonitor.Properties;
-using SimpleServerMonitor.Reporters;
 
 namespace SimpleServerMonitor.Monitors
 {
@@ -24,8 +23,8 @@ namespace SimpleServerMonitor.Monitors
         static bool BoolValue(XmlElement elm, string attr)
         {
             var val = elm.GetAttribute(attr);
-            bool single;
-            return bool.TryParse(val, out single) && single;
+            bool parsed;
+            return bool.TryParse(val, out parsed) && parsed;
         }
         /// <summary>
         /// A missing or non-numeric attribute yields defaultValue, unclamped; a parsed value is
@@ -35,8 +34,8 @@ namespace SimpleServerMonitor.Monitors
         static int IntValue(XmlElement elm, string attr, int defaultValue, int low, int high)
         {
             var val = elm.GetAttribute(attr);
-            int num;
-            return !int.TryParse(val, out num) ? defaultValue : (num < low ? low : (num > high ? high : num));
+            int parsed;
+            return !int.TryParse(val, out parsed) ? defaultValue : (parsed < low ? low : (parsed > high ? high : parsed));
         }
         /// <summary>
         /// Only the first Settings, EmailAlert, Log and EventLog element anywhere in the document
@@ -49,8 +48,7 @@ namespace SimpleServerMonitor.Monitors
             if(nodes.Count > 0)
             {
                 // Clamped to 1..25 threads, 5 if absent or unparsable.
-                var threadCount = IntValue((XmlElement) nodes[0], "threadCount", 5, 1, 25);
-                MonitoringSettings.Instance.ThreadCount = threadCount;
+                MonitoringSettings.Instance.ThreadCount = IntValue((XmlElement) nodes[0], "threadCount", 5, 1, 25);
             }
             // Save writes ThreadCount only once it has been set, so a file saved before that
             // reloads with the default of 5.
@@ -63,7 +61,7 @@ namespace SimpleServerMonitor.Monitors
                 MonitoringSettings.Instance.Email.EmailTo = elm.GetAttribute("emailTo");
                 MonitoringSettings.Instance.Email.Password = elm.GetAttribute("password");
                 MonitoringSettings.Instance.Email.Username = elm.GetAttribute("username");
-                ((IReporterSettings) MonitoringSettings.Instance.Email).Enabled = BoolValue(elm, "enabled");
+                MonitoringSettings.Instance.Email.Enabled = BoolValue(elm, "enabled");
                 MonitoringSettings.Instance.Email.Hostname = elm.GetAttribute("server");
                 // The upper clamp is 65535, the largest TCP port.
                 MonitoringSettings.Instance.Email.Port = IntValue(elm, "port", 25, 0, 65535);
@@ -116,7 +114,7 @@ namespace SimpleServerMonitor.Monitors
                 {
                     MonitoringSettings.Instance.LogFile.Directory = elm.GetAttribute("directory");
                 }
-                ((IReporterSettings) MonitoringSettings.Instance.LogFile).Enabled = BoolValue(elm, "enabled");
+                MonitoringSettings.Instance.LogFile.Enabled = BoolValue(elm, "enabled");
             }
             nodes = doc.GetElementsByTagName("EventLog");
             if(nodes.Count > 0)
@@ -359,8 +357,7 @@ namespace SimpleServerMonitor.Monitors
             {
                 notes = nodes[0].InnerText;
             }
-            var server = new Server(hostName, locationVal, notes, friendlyVal, enabledVal, overrideEmail, emailTo);
-            return server;
+            return new Server(hostName, locationVal, notes, friendlyVal, enabledVal, overrideEmail, emailTo);
         }
         #endregion
         #region Public Methods
@@ -408,7 +405,7 @@ namespace SimpleServerMonitor.Monitors
                 settings.SetAttribute("threadCount", monitoringSettings.ThreadCount.ToString());
             }
             var email = doc.CreateElement("EmailAlert");
-            email.SetAttribute("enabled", ((IReporterSettings) monitoringSettings.Email).Enabled.ToString().ToLowerInvariant());
+            email.SetAttribute("enabled", monitoringSettings.Email.Enabled.ToString().ToLowerInvariant());
             if(!String.IsNullOrEmpty(monitoringSettings.Email.EmailFrom))
             {
                 email.SetAttribute("emailFrom", monitoringSettings.Email.EmailFrom);
@@ -448,7 +445,7 @@ namespace SimpleServerMonitor.Monitors
             email.AppendChild(recoveryBody);
             settings.AppendChild(email);
             var log = doc.CreateElement("Log");
-            log.SetAttribute("enabled", ((IReporterSettings) monitoringSettings.LogFile).Enabled.ToString().ToLowerInvariant());
+            log.SetAttribute("enabled", monitoringSettings.LogFile.Enabled.ToString().ToLowerInvariant());
             if(!String.IsNullOrEmpty(monitoringSettings.LogFile.Directory))
             {
                 log.SetAttribute("directory", monitoringSettings.LogFile.Directory);
@@ -554,16 +551,16 @@ namespace SimpleServerMonitor.Monitors
             WriteCommonMonitor(monElm, monitor);
             // Unlike SMTP and FTP, POP3 and IMAP always write both credential attributes, even
             // when they are empty.
-            monElm.SetAttribute("password", ((MailClientSettings) ((ImapSettings) monitor.Settings)).Password);
-            monElm.SetAttribute("username", ((MailClientSettings) ((ImapSettings) monitor.Settings)).Username);
+            monElm.SetAttribute("password", ((ImapSettings) monitor.Settings).Password);
+            monElm.SetAttribute("username", ((ImapSettings) monitor.Settings).Username);
             monitorsElm.AppendChild(monElm);
         }
         static void WritePopMonitor(XmlDocument doc, XmlElement monitorsElm, PopMonitor monitor)
         {
             var monElm = doc.CreateElement("POP3");
             WriteCommonMonitor(monElm, monitor);
-            monElm.SetAttribute("password", ((MailClientSettings) ((PopSettings) monitor.Settings)).Password);
-            monElm.SetAttribute("username", ((MailClientSettings) ((PopSettings) monitor.Settings)).Username);
+            monElm.SetAttribute("password", ((PopSettings) monitor.Settings).Password);
+            monElm.SetAttribute("username", ((PopSettings) monitor.Settings).Username);
             monitorsElm.AppendChild(monElm);
         }
         static void WriteSmtpMonitor(XmlDocument doc, XmlElement monitorsElm, SmtpMonitor monitor)

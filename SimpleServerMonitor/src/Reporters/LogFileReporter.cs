@@ -21,7 +21,7 @@ namespace SimpleServerMonitor.Reporters
         {
             this.directory = directory;
 
-            ((IReporterSettings)MonitoringSettings.Instance.LogFile).SettingsChanged += LogSettings_SettingsChanged;
+            MonitoringSettings.Instance.LogFile.SettingsChanged += LogSettings_SettingsChanged;
 
             this.ReporterEnabled = enabled;
             if (this.ReporterEnabled)
@@ -41,7 +41,7 @@ namespace SimpleServerMonitor.Reporters
 
         void LogSettings_SettingsChanged(object sender, EventArgs args)
         {
-            this.ReporterEnabled = ((IReporterSettings)MonitoringSettings.Instance.LogFile).Enabled;
+            this.ReporterEnabled = MonitoringSettings.Instance.LogFile.Enabled;
             this.directory = MonitoringSettings.Instance.LogFile.Directory;
 
             lock (this.lockObject)
@@ -93,7 +93,6 @@ namespace SimpleServerMonitor.Reporters
                 }
 
                 this.currentDay = DateTime.Now;
-                return;
             }
         }
 
@@ -131,7 +130,6 @@ namespace SimpleServerMonitor.Reporters
                     // monitoring.
                     ErrorNotifier.NotifyError(this, "writing to the log file.", ex.Message, ex.StackTrace);
                 }
-                return;
             }
         }
 
@@ -142,7 +140,7 @@ namespace SimpleServerMonitor.Reporters
                 if (disposing)
                 {
                     // A disposed reporter no longer follows the settings, so it opens no file.
-                    ((IReporterSettings)MonitoringSettings.Instance.LogFile).SettingsChanged -= LogSettings_SettingsChanged;
+                    MonitoringSettings.Instance.LogFile.SettingsChanged -= LogSettings_SettingsChanged;
                     lock (this.lockObject)
                     {
                         if (this.log != null)

@@ -5,7 +5,6 @@ using System.IO;
 using System.Media;
 using System.Windows.Forms;
 using SimpleServerMonitor.Monitors;
-using SimpleServerMonitor.Reporters;
 
 namespace SimpleServerMonitor.Client.Dialogs
 {
@@ -55,9 +54,7 @@ namespace SimpleServerMonitor.Client.Dialogs
 			// The SSL box's handler sets the default port, so the stored port comes after it.
 			this.useSsl.Checked = settings.Email.Secure;
 			this.smtpPort.Text = settings.Email.Port.ToString(CultureInfo.InvariantCulture);
-			// The cast is needed because Enabled is reached through IReporterSettings rather than
-			// through the e-mail settings type itself.
-			this.enableEmailAlert.Checked = ((IReporterSettings)settings.Email).Enabled;
+			this.enableEmailAlert.Checked = settings.Email.Enabled;
 
 			// Pop-up, sound and launch values come from the per-user application settings, while
 			// e-mail values come from the monitoring settings passed in.
@@ -148,7 +145,7 @@ namespace SimpleServerMonitor.Client.Dialogs
 				this.settings.Email.Username = this.username.Text;
 				this.settings.Email.Password = this.password.Text;
 				this.settings.Email.Secure = this.useSsl.Checked;
-				((IReporterSettings)this.settings.Email).Enabled = this.enableEmailAlert.Checked;
+				this.settings.Email.Enabled = this.enableEmailAlert.Checked;
 
 				Properties.Settings.Default.PopUp_Enabled = this.enablePopupAlert.Checked;
 				Properties.Settings.Default.PopUp_AutoClose = this.enableTimeout.Checked;
@@ -225,7 +222,7 @@ namespace SimpleServerMonitor.Client.Dialogs
 				// writing to the stored settings, so a test never changes what is saved unless OK
 				// is pressed later.
 				SmtpSettings settings = new SmtpSettings(
-					(short)15,
+					15,
 					60000,
 					Int32.Parse(this.smtpPort.Text),
 					this.useSsl.Checked,
