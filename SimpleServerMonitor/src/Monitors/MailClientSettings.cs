@@ -37,7 +37,7 @@ namespace SimpleServerMonitor.Monitors
 
 		#endregion
 
-		#region Propreties
+		#region Properties
 
 		/// <summary>Gets or sets the username to use.</summary>
 		public string Username

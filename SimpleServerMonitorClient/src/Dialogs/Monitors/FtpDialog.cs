@@ -31,7 +31,7 @@ namespace SimpleServerMonitor.Client.Dialogs.Monitors
         private DevExpress.XtraEditors.TextEdit username;
         private DevExpress.XtraEditors.TextEdit password;
         private System.Windows.Forms.Label usernameLabel;
-        private System.Windows.Forms.Label passwordLable;
+        private System.Windows.Forms.Label passwordLabel;
         private DevExpress.XtraEditors.CheckEdit secure;
         private DevExpress.XtraEditors.SpinEdit retries;
         private System.Windows.Forms.Label retriesLabel;
@@ -313,7 +313,7 @@ namespace SimpleServerMonitor.Client.Dialogs.Monitors
             this.username = new DevExpress.XtraEditors.TextEdit();
             this.password = new DevExpress.XtraEditors.TextEdit();
             this.usernameLabel = new System.Windows.Forms.Label();
-            this.passwordLable = new System.Windows.Forms.Label();
+            this.passwordLabel = new System.Windows.Forms.Label();
             this.secure = new DevExpress.XtraEditors.CheckEdit();
             this.retries = new DevExpress.XtraEditors.SpinEdit();
             this.retriesLabel = new System.Windows.Forms.Label();
@@ -486,13 +486,13 @@ namespace SimpleServerMonitor.Client.Dialogs.Monitors
             this.usernameLabel.TabIndex = 34;
             this.usernameLabel.Text = "FTP Username:";
             // 
-            // passwordLable
+            // passwordLabel
             // 
-            this.passwordLable.Location = new System.Drawing.Point(122, 9);
-            this.passwordLable.Name = "passwordLable";
-            this.passwordLable.Size = new System.Drawing.Size(78, 13);
-            this.passwordLable.TabIndex = 35;
-            this.passwordLable.Text = "FTP Password:";
+            this.passwordLabel.Location = new System.Drawing.Point(122, 9);
+            this.passwordLabel.Name = "passwordLabel";
+            this.passwordLabel.Size = new System.Drawing.Size(78, 13);
+            this.passwordLabel.TabIndex = 35;
+            this.passwordLabel.Text = "FTP Password:";
             // 
             // secure
             // 
@@ -541,7 +541,7 @@ namespace SimpleServerMonitor.Client.Dialogs.Monitors
             this.Controls.Add(this.retriesLabel);
             this.Controls.Add(this.retries);
             this.Controls.Add(this.secure);
-            this.Controls.Add(this.passwordLable);
+            this.Controls.Add(this.passwordLabel);
             this.Controls.Add(this.usernameLabel);
             this.Controls.Add(this.password);
             this.Controls.Add(this.username);
